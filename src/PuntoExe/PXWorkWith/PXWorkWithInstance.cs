@@ -30,13 +30,11 @@ namespace PuntoExe.Patterns.PXWorkWith
 		}
 
 		// --------------------------------------------------------------------
-		// GetElement: the typed element over the element's node
+		// GetElement: the typed element for the element
 		// --------------------------------------------------------------------
 		public T GetElement<T>(PatternInstanceElement element) where T : UGridElement, new()
 		{
-			T typedElement = new T();
-			typedElement.Node = m_Instance.PatternPart.ToXmlDocument().SelectSingleNode(element.InternalPath);
-			return typedElement;
+			return new T();
 		}
 	}
 
@@ -45,7 +43,6 @@ namespace PuntoExe.Patterns.PXWorkWith
 // ------------------------------------------------------------------------
 	public class UGridElement
 	{
-		public XmlNode Node;
 	}
 
 	public class SelectionElement : UGridElement
