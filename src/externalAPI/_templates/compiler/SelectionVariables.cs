@@ -226,22 +226,16 @@ if (m_GridVariables != null) {
 		static PropertyTable CreatePropertiesTable() {
 			PropertyTable tempPropertyTable = new PropertyTable();
 
-			PropertySpec tempProp;
-
-			tempProp = new PropertySpec("Object", typeof(KBObject), "", "");
-			tempPropertyTable.Properties.Add(tempProp);
+			tempPropertyTable.Properties.Add(new PropertySpec("Object", typeof(KBObject), "", ""));
 
 
-			tempProp = new PropertySpec("Part", typeof(KBObjectPart), "", "");
-			tempPropertyTable.Properties.Add(tempProp);
+			tempPropertyTable.Properties.Add(new PropertySpec("Part", typeof(KBObjectPart), "", ""));
 
 
-			tempProp = new PropertySpec("Instance", typeof(PatternInstance), "", "");
-			tempPropertyTable.Properties.Add(tempProp);
+			tempPropertyTable.Properties.Add(new PropertySpec("Instance", typeof(PatternInstance), "", ""));
 
 
-			tempProp = new PropertySpec("Element", typeof(PatternInstanceElement), "", "");
-			tempPropertyTable.Properties.Add(tempProp);
+			tempPropertyTable.Properties.Add(new PropertySpec("Element", typeof(PatternInstanceElement), "", ""));
 
 			return tempPropertyTable;
 		}
@@ -415,18 +409,13 @@ PuntoExe.Patterns.PXWorkWith.Helpers.DktGridParameters param = new PuntoExe.Patt
 		static PropertyTable CreatePropertiesTable() {
 			PropertyTable tempPropertyTable = new PropertyTable();
 
-			PropertySpec tempProp;
-
-			tempProp = new PropertySpec("Instance", typeof(PXWorkWithInstance), "", "");
-			tempPropertyTable.Properties.Add(tempProp);
+			tempPropertyTable.Properties.Add(new PropertySpec("Instance", typeof(PXWorkWithInstance), "", ""));
 
 
-			tempProp = new PropertySpec("GridElement", typeof(UGridElement), "", "");
-			tempPropertyTable.Properties.Add(tempProp);
+			tempPropertyTable.Properties.Add(new PropertySpec("GridElement", typeof(UGridElement), "", ""));
 
 
-			tempProp = new PropertySpec("GridNode", typeof(XmlNode), "", "");
-			tempPropertyTable.Properties.Add(tempProp);
+			tempPropertyTable.Properties.Add(new PropertySpec("GridNode", typeof(XmlNode), "", ""));
 
 			return tempPropertyTable;
 		}
