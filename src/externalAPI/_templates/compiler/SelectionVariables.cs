@@ -434,7 +434,7 @@ PuntoExe.Patterns.PXWorkWith.Helpers.DktGridParameters param = new PuntoExe.Patt
 			if (templateName == "SelectionVariables") { 
 				return new SelectionVariables();
 			} 
-			else if ((templateName == "GridVariables")) { 
+			else if (templateName == "GridVariables") { 
 				return new GridVariables();
 			} 
 
